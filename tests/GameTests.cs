@@ -67,13 +67,17 @@ public class GameTests
     }
 
     [Fact]
-    public void TurnLabelIsRefreshedAndFlipped()
+    public void TurnLabelIsFlippedAndRefreshedWhileEnabled()
     {
         var turn = Table().turn;
         Assert.Equal("Player 1", turn.turntext.text);
         turn.ChangePlayer();
         Assert.Equal("player 2", turn.turntext.text);
         turn.ChangePlayer();
+        turn.enabled = false;
+        PlayerLoop.Frame();
+        Assert.Equal("player 1", turn.turntext.text);
+        turn.enabled = true;
         PlayerLoop.Frame();
         Assert.Equal("Player 1", turn.turntext.text);
     }
