@@ -155,7 +155,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            foreach (var behaviour in objects.ToList().SelectMany(o => o.components.OfType<Behaviour>()).ToList())
+            foreach (var behaviour in objects.SelectMany(o => o.components.OfType<Behaviour>()).ToList())
             {
                 if (behaviour.enabled && behaviour.gameObject.activeSelf && objects.Contains(behaviour.gameObject))
                 {
