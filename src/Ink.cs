@@ -60,8 +60,9 @@ public class Ink : MonoBehaviour
 
     {
         Destroy(other.gameObject);
-        // Counts are taken from the text read in Update, not from the private counters.
-        purpleSinkCouter = purpleSunk - 1;
+        // Counts are taken from the text read in Update, less the balls taken since, not from the
+        // private counters.
+        purpleSinkCouter = --purpleSunk;
         purpleText.text = "" + purpleSinkCouter;
        
     player.ChangePlayer();
@@ -74,7 +75,7 @@ public class Ink : MonoBehaviour
     {
        Destroy(other.gameObject);
         player.ChangePlayer();
-        blueSinkCounter = blueSunk - 1;
+        blueSinkCounter = --blueSunk;
         blueText.text = "" + blueSinkCounter;
         Debug.Log("blue");
         
@@ -83,8 +84,8 @@ public class Ink : MonoBehaviour
     if (other.gameObject.tag == "black")
     {
        Destroy(other.gameObject);
-       // Pocketing the black loads the winner scene when either colour's count, as last read, is
-       // below 1; otherwise the EndGame scene.
+       // Pocketing the black loads the winner scene when either colour's count, as last read or
+       // counted, is below 1; otherwise the EndGame scene.
        if (purpleSunk < 1)
        {
            
@@ -106,7 +107,7 @@ public class Ink : MonoBehaviour
 
         // A pocketed cue ball is moved back onto the table and stopped, and turn switching is
         // disabled until the next shot.
-        other.gameObject.transform.SetPositionAndRotation(new Vector3(-100.0f, 5.0f, 0.0f), new Quaternion(0,90,0,0));
+        other.gameObject.transform.SetPositionAndRotation(new Vector3(-100.0f, 5.0f, 0.0f), Quaternion.Euler(0,90,0));
         other.gameObject.GetComponent<Rigidbody>().velocity =new Vector3(0.0f,0.0f,0.0f);
         (FindObjectOfType(typeof(PlayerManagment)) as PlayerManagment).enabled = false;
     }

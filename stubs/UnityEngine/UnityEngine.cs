@@ -113,6 +113,13 @@ namespace UnityEngine
         public float x, y, z, w;
 
         public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
+
+        // Degrees, as Rotate turns.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            var q = N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180);
+            return new Quaternion(q.X, q.Y, q.Z, q.W);
+        }
     }
 
     public enum Space { World }
