@@ -94,9 +94,11 @@ namespace UnityEngine
             this.rotation = new N.Quaternion(rotation.x, rotation.y, rotation.z, rotation.w);
         }
 
-        // Degrees about the world axes: z, then x, then y.
-        public void Rotate(float x, float y, float z, Space relativeTo) =>
-            rotation = N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180) * rotation;
+        public void Rotate(float x, float y, float z, Space relativeTo)
+        {
+            var q = Quaternion.Euler(x, y, z);
+            rotation = new N.Quaternion(q.x, q.y, q.z, q.w) * rotation;
+        }
     }
 
     public struct Vector3
@@ -114,7 +116,7 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
 
-        // Degrees, as Rotate turns.
+        // Degrees about the world axes: z, then x, then y.
         public static Quaternion Euler(float x, float y, float z)
         {
             var q = N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180);
