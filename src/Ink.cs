@@ -11,7 +11,7 @@ using Debug = UnityEngine.Debug;
 /// </summary>
 public class Ink : MonoBehaviour
 {
-    private int purpleSinkCouter=7;
+    private int purpleSinkCounter=7;
 
     private int blueSinkCounter=7;
 
@@ -32,7 +32,7 @@ public class Ink : MonoBehaviour
     void Start()
     {
         blueText.text = "" + blueSinkCounter;
-        purpleText.text = "" + purpleSinkCouter;
+        purpleText.text = "" + purpleSinkCounter;
         player = FindObjectOfType(typeof(PlayerManagment)) as PlayerManagment;
     }
 
@@ -62,8 +62,8 @@ public class Ink : MonoBehaviour
         Destroy(other.gameObject);
         // Counts are taken from the text read in Update, less the balls taken since, not from the
         // private counters.
-        purpleSinkCouter = --purpleSunk;
-        purpleText.text = "" + purpleSinkCouter;
+        purpleSinkCounter = --purpleSunk;
+        purpleText.text = "" + purpleSinkCounter;
        
     player.ChangePlayer();
     Debug.Log("purple");
