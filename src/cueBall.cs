@@ -1,7 +1,5 @@
 using UnityEngine;
-using System;
 using UnityEngine.UI;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Rotates this object with the arrow keys to aim, and pushes the ball along its forward axis when

@@ -145,10 +145,6 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
     }
 
-    public static class Random
-    {
-    }
-
     public static class Application
     {
         public static void Quit() => PlayerLoop.quit = true;
