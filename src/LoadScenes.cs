@@ -1,4 +1,3 @@
-using SceneManagement=UnityEngine.SceneManagement.SceneManager;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -9,26 +8,26 @@ public class LoadScenes : MonoBehaviour
 {
     public void LoadIntro()
     {
-        SceneManagement.LoadScene("Intro");
+        SceneManager.LoadScene("Intro");
     }
     
     public void LoadGame()
     {
-        SceneManagement.LoadScene("Game");
+        SceneManager.LoadScene("Game");
     }
     
     public void LoadEndGame()
     {
-        SceneManagement.LoadScene("EndGame");
+        SceneManager.LoadScene("EndGame");
     }
 
     public void LoadPauseMenu()
     {
-        SceneManagement.LoadScene("Pause Menu");
+        SceneManager.LoadScene("Pause Menu");
     }
     
     public void LoadHowToPlay()
     {
-        SceneManagement.LoadScene("How To Play");
+        SceneManager.LoadScene("How To Play");
     }
 }
