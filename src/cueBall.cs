@@ -53,7 +53,7 @@ public class cueBall : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.DownArrow))
         {
             force-=2000;
-            if (force < (2000))
+            if (force < 2000)
                 force = 2000;
         }
 
